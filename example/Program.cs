@@ -1,11 +1,12 @@
 #:project ../src/HiConfig.Client.csproj
 #:package Microsoft.Extensions.Hosting@10.0.12
 using HiConfig.Client.Extensions.DependencyInjection;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Primitives;
 
 var builder = Host.CreateApplicationBuilder(args);
-var configuration = ((IHostApplicationBuilder)builder).Configuration;
+IConfiguration configuration = builder.Configuration;
 await builder.AddHiConfigAsync(options =>
 {
     configuration.Bind(options);
